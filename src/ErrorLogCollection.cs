@@ -1,0 +1,13 @@
+/*
+ * Observable list of operation status entries that notifies bound views of changes.
+ */
+using System.Collections.ObjectModel;
+using FA.CommonUtil.Controls;
+using FA.Interfaces;
+
+namespace FA.UIFrameShared
+{
+    public class ErrorLogCollection:ObservableCollection<FAOperationStatusInfo>
+    {
+    }
+}
