@@ -4,11 +4,7 @@ namespace FA.UIFrameShared
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media;
-    using FA.DataTypes;
-    using FA.Interfaces;
     using FA.ServiceClients;
-    using FA.CommonUtil.Services;
-    using FA.CommonUtil.Extensions;
     using System.Windows.Controls.Primitives;
 
     /// <summary>

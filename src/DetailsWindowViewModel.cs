@@ -1,10 +1,7 @@
 namespace FA.UIFrameShared
 {
     using FA.CommonUtil.Controls;
-    using FA.CommonUtil.Services;
-    using FA.Interfaces;
     using FA.ServiceClients;
-    using FA.DataTypes;
     using System.Windows.Interop;
     using System.Windows;
     using System.Windows.Controls;

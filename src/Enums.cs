@@ -1,5 +1,4 @@
 using System;
-using FA.DataTypes;
 
 namespace FA.UIFrameShared
 {

@@ -3,7 +3,6 @@
  */
 using System.Collections.ObjectModel;
 using FA.CommonUtil.Controls;
-using FA.Interfaces;
 
 namespace FA.UIFrameShared
 {

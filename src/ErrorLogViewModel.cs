@@ -326,7 +326,7 @@ namespace FA.UIFrameShared
                         }
                     }
 
-                    CustomMessageBox.Show((Window)null, string.Format("{0} {1}", Resources.IDS_ERROR_LOCATION, name), "", MessageType.Info);
+                    CustomMessageBox.Show((Window)null, string.Format("{0} {1}", Resources.IDS_ERROR_LOCATION, name), "", MessageType.Information);
                 }
                 catch (Exception ex)
                 {

@@ -1,6 +1,4 @@
-using System.Windows.Content;
 using FA.CommonUtil.Controls;
-using FA.CommonUtil.Views.WizardPages;
 
 namespace FA.UIFrameShared
 {

@@ -1,11 +1,8 @@
 using System.Resources;
 using System.Windows;
-using System.Windows.Content;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Logging;
-using FA.Exceptions;
-using FA.ServiceClients.BLLClient;
 
 namespace FA.UIFrameShared
 {

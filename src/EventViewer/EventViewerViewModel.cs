@@ -43,7 +43,7 @@ namespace FA.UIFrameShared.EventViewer
             }
             catch (FAServerNotFoundException)
             {
-                Logging.Logger.LogInternalMessage(Logging.InternalLogCategory.Info, string.Format("DTMWorks Server has been shutdown."), "EventViewer.EventViewerViewModel", "Subscribe()");
+                Logging.Logger.LogInternalMessage(Logging.InternalLogCategory.Informational, string.Format("DTMWorks Server has been shutdown."), "EventViewer.EventViewerViewModel", "Subscribe()");
             }
         }
 
@@ -63,7 +63,7 @@ namespace FA.UIFrameShared.EventViewer
             }
             catch (FAServerNotFoundException)
             {
-                Logging.Logger.LogInternalMessage(Logging.InternalLogCategory.Info, string.Format("DTMWorks Server has been shutdown."), "EventViewer.EventViewerViewModel", "Unsubscribe()");
+                Logging.Logger.LogInternalMessage(Logging.InternalLogCategory.Informational, string.Format("DTMWorks Server has been shutdown."), "EventViewer.EventViewerViewModel", "Unsubscribe()");
             }
         }
 

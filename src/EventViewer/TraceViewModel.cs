@@ -196,15 +196,15 @@ namespace FA.UIFrameShared.EventViewer
             if (TraceLoggerInfoCollection.Count > 0)
             {
 
-                Logger.LogInternalMessage(InternalLogCategory.Info, this.GetType().FullName, "ExportToFile() - Begin", string.Empty);
+                Logger.LogInternalMessage(InternalLogCategory.Informational, this.GetType().FullName, "ExportToFile() - Begin", string.Empty);
 
                 Action ExportAction = () => BackgroundExport();
                 Dispatcher.CurrentDispatcher.Invoke(ExportAction, DispatcherPriority.Background, new object[0]);
 
-                Logger.LogInternalMessage(InternalLogCategory.Info, this.GetType().FullName, "ExportToFile() - End", string.Empty);
+                Logger.LogInternalMessage(InternalLogCategory.Informational, this.GetType().FullName, "ExportToFile() - End", string.Empty);
             }
             else
-                Logger.LogInternalMessage(InternalLogCategory.Info, this.GetType().FullName, "ExportToFile() - Trace Logger Information Collection is EMPTY.  No file is exported. ", string.Empty);
+                Logger.LogInternalMessage(InternalLogCategory.Informational, this.GetType().FullName, "ExportToFile() - Trace Logger Information Collection is EMPTY.  No file is exported. ", string.Empty);
         }
 
         private void ExecuteCopy()
@@ -277,7 +277,7 @@ namespace FA.UIFrameShared.EventViewer
                 catch (Exception ex)
                 {
 
-                    Logger.LogInternalMessage(InternalLogCategory.Info, this.GetType().FullName, string.Format("BackgroundExport() - {0}", ex.Message), string.Empty);
+                    Logger.LogInternalMessage(InternalLogCategory.Informational, this.GetType().FullName, string.Format("BackgroundExport() - {0}", ex.Message), string.Empty);
                 }
             }
         }

@@ -11,7 +11,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
-using FA.DataTypes;
 namespace FA.UIFrameShared.CustomControls.Wizard
 {
     /// <summary>
