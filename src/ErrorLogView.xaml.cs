@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using FA.CommonUtil.Controls;
 
 namespace FA.UIFrameShared
 {
@@ -11,6 +12,22 @@ namespace FA.UIFrameShared
         {
             InitializeComponent();
             this.DataContext = new ErrorLogViewModel();
+        }
+
+        /// <summary>
+        /// Keeps the view model's SelectedErrors in step with the grid's selection.
+        /// </summary>
+        private void Errors_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ErrorLogViewModel viewModel = (ErrorLogViewModel)this.DataContext;
+            foreach (FAOperationStatusInfo info in e.RemovedItems)
+            {
+                viewModel.SelectedErrors.Remove(info);
+            }
+            foreach (FAOperationStatusInfo info in e.AddedItems)
+            {
+                viewModel.SelectedErrors.Add(info);
+            }
         }
     }
 }

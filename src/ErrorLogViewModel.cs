@@ -113,6 +113,7 @@ namespace FA.UIFrameShared
             set
             {
                 mSelectedOperationStatus = value;
+                UpdateErrorsCollection();
             }
         }
 
@@ -197,9 +198,9 @@ namespace FA.UIFrameShared
 
         private void UpdateErrorsCollection()
         {
-            IEnumerable<FAOperationStatusInfo> filteredStatusInfo = from info in mErrors
+            IEnumerable<FAOperationStatusInfo> filteredStatusInfo = (from info in Errors
                                                                     where info.Status == this.SelectedOperationStatus
-                                                                    select info;
+                                                                    select info).ToList();
 
             if (filteredStatusInfo != null && filteredStatusInfo.Count() > 0)
             {

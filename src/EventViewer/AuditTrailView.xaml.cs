@@ -35,6 +35,20 @@ namespace FA.UIFrameShared.EventViewer
         // 選択アイテムが切り替わったときに発生
         private void SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            // The view model's SelectedAudits follow the grid's selection.
+            AuditTrailViewModel viewModel = this.DataContext as AuditTrailViewModel;
+            if (viewModel != null)
+            {
+                foreach (AuditTrailVMData audit in e.RemovedItems)
+                {
+                    viewModel.SelectedAudits.Remove(audit);
+                }
+                foreach (AuditTrailVMData audit in e.AddedItems)
+                {
+                    viewModel.SelectedAudits.Add(audit);
+                }
+            }
+
             // The presenter is looked up again on each selection change; when none is found,
             // nothing is hooked.
             ScrollContentPresenter scrollContentPresenter = DataGridHelper.GetVisualChild<ScrollContentPresenter>(this);

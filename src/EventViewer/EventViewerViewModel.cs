@@ -56,10 +56,13 @@ namespace FA.UIFrameShared.EventViewer
         {
 
             IServiceClientProvider scProvider = UIFrameCore.UIFrameCore.Instance.ServiceClientProvider;
+            IServiceClientProvider fdtScProvider = UIFrameCore.UIFrameCore.Instance.GetServiceClientProvider("fdt1");
             try
             {
                 scProvider.FrameLogger.BLTraceLogReceivedHandlerEvent -= TraceViewModel.AddTraceInfo;
+                fdtScProvider.FrameLogger.BLTraceLogReceivedHandlerEvent -= TraceViewModel.AddTraceInfo;
                 scProvider.FrameLogger.BLAuditLogReceivedHandlerEvent -= AuditTrailViewModel.AddAuditTrailInfo;
+                fdtScProvider.FrameLogger.BLAuditLogReceivedHandlerEvent -= AuditTrailViewModel.AddAuditTrailInfo;
             }
             catch (FAServerNotFoundException)
             {

@@ -3,7 +3,7 @@
  * loaded, it listens to the TraceViewModel's entry collection and scrolls to the last item of each
  * added batch, and GoToEnd does the same on demand. On each selection change, bring-into-view
  * requests on the grid's scroll presenter are marked handled, so selecting a row does not itself
- * scroll that presenter.
+ * scroll that presenter, and the view model's SelectedTraces follow the grid's selection.
  */
 using System.Collections.Specialized;
 using System.Windows;
@@ -48,6 +48,15 @@ namespace FA.UIFrameShared.EventViewer
 
         public void SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            TraceViewModel traceViewModel = DataContext as TraceViewModel;
+            if (traceViewModel != null)
+            {
+                foreach (TraceLoggerInfo trace in e.RemovedItems)
+                    traceViewModel.SelectedTraces.Remove(trace);
+                foreach (TraceLoggerInfo trace in e.AddedItems)
+                    traceViewModel.SelectedTraces.Add(trace);
+            }
+
             ScrollContentPresenter presenter = DataGridHelper.GetVisualChild<ScrollContentPresenter>(this);
             if (presenter != null)
             {

@@ -37,5 +37,24 @@ namespace FA.UIFrameShared.Tests
             Assert.Equal(NotificationSeverity.NotSevere, severities[0]);
             eventViewer.Dispose();
         }
+
+        [Fact]
+        public void DisposedEventViewerTakesNoMoreLogs()
+        {
+            var eventViewer = new EventViewerViewModel();
+            eventViewer.Dispose();
+
+            foreach (var provider in new[] { Frame.Instance.ServiceClientProvider, Frame.Instance.GetServiceClientProvider("fdt1") })
+            {
+                provider.FrameLogger.BLTraceLogReceived(new TraceLoggerInfo { Message = "late" });
+                provider.FrameLogger.BLAuditLogReceived(new AuditTrailLoggerInfo
+                {
+                    AuditTrailNotifications = new List<FAAuditTrailNotification> { new FAAuditTrailNotification() }
+                });
+            }
+
+            Assert.Empty(eventViewer.TraceViewModel.TraceLoggerInfoCollection);
+            Assert.Empty(eventViewer.AuditTrailViewModel.AuditTrailLoggerInfoCollection);
+        }
     }
 }
