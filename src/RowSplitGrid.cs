@@ -466,7 +466,7 @@ namespace FA.UIFrameShared
                 }
                 else
                 {
-                    this.BottomHeight = new GridLength(this.mMaxBottomHeight);
+                    this.BottomHeight = new GridLength(this.MaxBottomHeight);
                 }
 
                 this.GetActualGridLengths();
