@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace FA.UIFrameShared.Example
+{
+    public partial class App : Application
+    {
+    }
+}
