@@ -1,9 +1,10 @@
 /*
  * Holds the audit trail shown in the event viewer as a flat, bindable list of rows, one per audit
  * notification. AddAuditTrailInfo turns each logger info into rows, raises a NotSevere notification
- * for each row, and switches on the Clear and Export flags. The Clear command empties the list and switches both flags off again. The Copy
- * command puts the selected rows on the clipboard as tab-separated text. The Export command asks
- * for a file name in a save dialog and writes every row in the same tab-separated layout.
+ * for each row, and switches on the Clear and Export flags. The Clear command empties the list and
+ * switches both flags off again. The Copy command puts the selected rows on the clipboard as
+ * tab-separated text. The Export command asks for a file name in a save dialog and writes every
+ * row in the same tab-separated layout.
  */
 using System;
 using System.Collections.Generic;
