@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using FA.CommonUtil.Controls;
+using FA.UIFrameShared.EventViewer;
 
 namespace FA.UIFrameShared
 {
@@ -19,15 +19,7 @@ namespace FA.UIFrameShared
         /// </summary>
         private void Errors_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            ErrorLogViewModel viewModel = (ErrorLogViewModel)this.DataContext;
-            foreach (FAOperationStatusInfo info in e.RemovedItems)
-            {
-                viewModel.SelectedErrors.Remove(info);
-            }
-            foreach (FAOperationStatusInfo info in e.AddedItems)
-            {
-                viewModel.SelectedErrors.Add(info);
-            }
+            ((ErrorLogViewModel)this.DataContext).SelectedErrors.ApplySelectionChange(e);
         }
     }
 }

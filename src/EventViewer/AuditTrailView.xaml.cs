@@ -39,14 +39,7 @@ namespace FA.UIFrameShared.EventViewer
             AuditTrailViewModel viewModel = this.DataContext as AuditTrailViewModel;
             if (viewModel != null)
             {
-                foreach (AuditTrailVMData audit in e.RemovedItems)
-                {
-                    viewModel.SelectedAudits.Remove(audit);
-                }
-                foreach (AuditTrailVMData audit in e.AddedItems)
-                {
-                    viewModel.SelectedAudits.Add(audit);
-                }
+                viewModel.SelectedAudits.ApplySelectionChange(e);
             }
 
             // The presenter is looked up again on each selection change; when none is found,

@@ -4,6 +4,7 @@
  * GetCell finds the row's cells presenter through a recursive visual-tree search and asks its
  * generator for the cell at the column index.
  */
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -112,6 +113,23 @@ namespace FA.UIFrameShared.EventViewer
                 row = (DataGridRow)grid.ItemContainerGenerator.ContainerFromIndex(index);
             }
             return row;
+        }
+
+        /// <summary>
+        /// Applies a grid's selection change to a view model's collection of selected items.
+        /// </summary>
+        /// <param name="selectedItems">The view model's selected items.</param>
+        /// <param name="e">The grid's selection change.</param>
+        public static void ApplySelectionChange<T>(this ICollection<T> selectedItems, SelectionChangedEventArgs e)
+        {
+            foreach (T item in e.RemovedItems)
+            {
+                selectedItems.Remove(item);
+            }
+            foreach (T item in e.AddedItems)
+            {
+                selectedItems.Add(item);
+            }
         }
 
         /// <summary>

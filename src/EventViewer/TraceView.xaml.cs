@@ -50,12 +50,7 @@ namespace FA.UIFrameShared.EventViewer
         {
             TraceViewModel traceViewModel = DataContext as TraceViewModel;
             if (traceViewModel != null)
-            {
-                foreach (TraceLoggerInfo trace in e.RemovedItems)
-                    traceViewModel.SelectedTraces.Remove(trace);
-                foreach (TraceLoggerInfo trace in e.AddedItems)
-                    traceViewModel.SelectedTraces.Add(trace);
-            }
+                traceViewModel.SelectedTraces.ApplySelectionChange(e);
 
             ScrollContentPresenter presenter = DataGridHelper.GetVisualChild<ScrollContentPresenter>(this);
             if (presenter != null)
