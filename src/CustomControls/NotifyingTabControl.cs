@@ -1,10 +1,11 @@
 /*
  * A TabControl whose generated tab containers are NotifyingTabItem instances, so every tab carries
- * the notification flag and severity that a style can show. It also registers its own default
- * style key.
+ * the notification flag and severity that a style can show, bound two-way to its item's own. It
+ * also registers its own default style key.
  */
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 
 namespace FA.UIFrameShared.CustomControls
 {
@@ -35,6 +36,28 @@ namespace FA.UIFrameShared.CustomControls
             // The base class treats items that are already TabItems as their own containers, so
             // only other items are wrapped in a new NotifyingTabItem.
             return new NotifyingTabItem();
+        }
+
+        /// <summary>
+        /// Prepares a generated tab for its item: binds the tab's notification flag and severity
+        /// two-way to the item's own, as the tab's local values, so that a tab cleared when it is
+        /// selected clears its item too and stays joined to it.
+        /// </summary>
+        /// <param name="element">The tab that shows the item.</param>
+        /// <param name="item">The item.</param>
+        protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
+        {
+            // Bound first, so that a tab selected while it is prepared clears its item too.
+            NotifyingTabItem tab = element as NotifyingTabItem;
+            if (tab != null && tab != item)
+            {
+                tab.SetBinding(NotifyingTabItem.HasNotificationsProperty,
+                               new Binding("HasNotifications") { Source = item, Mode = BindingMode.TwoWay });
+                tab.SetBinding(NotifyingTabItem.NotificationSeverityProperty,
+                               new Binding("NotificationSeverity") { Source = item, Mode = BindingMode.TwoWay });
+            }
+
+            base.PrepareContainerForItemOverride(element, item);
         }
     }
 }
