@@ -296,9 +296,15 @@ namespace FA.UIFrameShared
 
                 //To handle visibility change dynamically during runtime
                 if(LeftContent != null)
+                {
+                    LeftContent.OnVisibilityChanged -= new VisibilityChanged(LeftContent_OnVisibilityChanged);
                     LeftContent.OnVisibilityChanged += new VisibilityChanged(LeftContent_OnVisibilityChanged);
+                }
                 if(RightContent != null)
+                {
+                    RightContent.OnVisibilityChanged -= new VisibilityChanged(RightContent_OnVisibilityChanged);
                     RightContent.OnVisibilityChanged += new VisibilityChanged(RightContent_OnVisibilityChanged);
+                }
 
                 mSplitGrid = Template.FindName(PART_SPLIT_GRID, this) as Grid;
                 if (mSplitGrid != null)
@@ -350,8 +356,8 @@ namespace FA.UIFrameShared
                 //Get actual width of Grid columns
                 GetActualGridLengths();
                 //Show or Hide Splitter line accordingly
-                if (this.LeftContent.Visibility == System.Windows.Visibility.Collapsed ||
-                    this.RightContent.Visibility == System.Windows.Visibility.Collapsed)
+                if (this.LeftContent == null || this.LeftContent.Visibility == System.Windows.Visibility.Collapsed ||
+                    this.RightContent == null || this.RightContent.Visibility == System.Windows.Visibility.Collapsed)
                 {
                     SplitterVisibility = Visibility.Collapsed;
                 }
@@ -377,7 +383,7 @@ namespace FA.UIFrameShared
             {
                 RightWidth = new GridLength(1, GridUnitType.Star);
 
-                if (visibility == Visibility.Collapsed)
+                if (visibility == Visibility.Collapsed || Double.IsInfinity(MaxLeftWidth))
                 {
                     LeftWidth = new GridLength(1, GridUnitType.Auto);
                 }
@@ -389,8 +395,8 @@ namespace FA.UIFrameShared
                 //Get actual width of Grid columns
                 GetActualGridLengths();
                 //Show or Hide Splitter line accordingly
-                if (this.LeftContent.Visibility == System.Windows.Visibility.Collapsed ||
-                    this.RightContent.Visibility == System.Windows.Visibility.Collapsed)
+                if (this.LeftContent == null || this.LeftContent.Visibility == System.Windows.Visibility.Collapsed ||
+                    this.RightContent == null || this.RightContent.Visibility == System.Windows.Visibility.Collapsed)
                 {
                     SplitterVisibility = Visibility.Collapsed;
                 }
@@ -433,7 +439,7 @@ namespace FA.UIFrameShared
 
 
                 if (mSplitGrid.ColumnDefinitions[0].ActualWidth >= mSplitter.ActualWidth ||
-                    mSplitGrid.ColumnDefinitions[1].ActualWidth >= mSplitter.ActualWidth)
+                    mSplitGrid.ColumnDefinitions[2].ActualWidth >= mSplitter.ActualWidth)
                 {
                     // User wants to move left side to right side space 
                     if (Double.IsInfinity(MaxRightWidth) == true ||
@@ -592,7 +598,7 @@ namespace FA.UIFrameShared
                 {
                     //If LeftContent is null, RightContent should get entire space available
                     //and Splitter should be invisible
-                    MinRightWidth = 0;
+                    MinLeftWidth = 0;
                     SetRightContentOccupyMost(Visibility.Collapsed);
                 }
                 if (uiElement != null)
@@ -648,13 +654,13 @@ namespace FA.UIFrameShared
             {
                 //Get actual width of Grid columns
                 GetActualGridLengths();
-                if (this.LeftContent.Visibility == System.Windows.Visibility.Collapsed)
+                if (this.LeftContent == null || this.LeftContent.Visibility == System.Windows.Visibility.Collapsed)
                 {
                     // User wants to move right side to left side space 
                     SetRightContentOccupyMost();
                     return;
                 }
-                else if (this.RightContent.Visibility == System.Windows.Visibility.Collapsed)
+                else if (this.RightContent == null || this.RightContent.Visibility == System.Windows.Visibility.Collapsed)
                 {
                     // User wants to move left side to right side space 
                     SetLeftContentOccupyMost();

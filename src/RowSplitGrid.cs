@@ -160,15 +160,21 @@ namespace FA.UIFrameShared
                 }
 
                 if (this.TopContent != null)
-                { this.TopContent.OnVisibilityChanged += TopContent_OnVisibilityChanged; }
+                {
+                    this.TopContent.OnVisibilityChanged -= TopContent_OnVisibilityChanged;
+                    this.TopContent.OnVisibilityChanged += TopContent_OnVisibilityChanged;
+                }
 
                 if (this.BottomContent != null)
-                { this.BottomContent.OnVisibilityChanged += BottomContent_OnVisibilityChanged; }
+                {
+                    this.BottomContent.OnVisibilityChanged -= BottomContent_OnVisibilityChanged;
+                    this.BottomContent.OnVisibilityChanged += BottomContent_OnVisibilityChanged;
+                }
 
                 this.mMinBottomHeight = this.MinBottomHeight;
                 this.mMinTopHeight = this.MinTopHeight;
 
-                if (this.mBottomHeight < this.mMinBottomHeight)
+                if (this.mIsInitialized && this.mBottomHeight < this.mMinBottomHeight)
                 {
                     this.SplitterVisibility = Visibility.Collapsed;
                 }
@@ -355,13 +361,13 @@ namespace FA.UIFrameShared
             {
                 this.GetActualGridLengths();
 
-                if (this.TopContent.Visibility == Visibility.Collapsed)
+                if (this.TopContent == null || this.TopContent.Visibility == Visibility.Collapsed)
                 {
                     this.SetBottomContentOccupyMost();
                 }
                 else
                 {
-                    if (this.BottomContent.Visibility == Visibility.Collapsed)
+                    if (this.BottomContent == null || this.BottomContent.Visibility == Visibility.Collapsed)
                     {
                         this.SetTopContentOccupyMost(Visibility.Collapsed);
                     }
@@ -441,7 +447,8 @@ namespace FA.UIFrameShared
 
                 this.GetActualGridLengths();
 
-                if ((this.TopContent.Visibility == Visibility.Collapsed) || (this.BottomContent.Visibility == Visibility.Collapsed))
+                if ((this.TopContent == null) || (this.TopContent.Visibility == Visibility.Collapsed) ||
+                    (this.BottomContent == null) || (this.BottomContent.Visibility == Visibility.Collapsed))
                 {
                     this.SplitterVisibility = Visibility.Collapsed;
                 }

@@ -31,6 +31,12 @@ namespace FA.UIFrameShared
             base.OnVisualChildrenChanged(visualAdded, visualRemoved);
 
 
+            INotifyContentVisibilityChanged removed = visualRemoved as INotifyContentVisibilityChanged;
+            if (removed != null)
+            {
+                removed.OnContentVisibilityChanged -= new VisibilityChanged(SplitGridContentElement_OnContentVisibilityChanged);
+            }
+
             INotifyContentVisibilityChanged n = visualAdded as INotifyContentVisibilityChanged;
             if (n != null)
             {
