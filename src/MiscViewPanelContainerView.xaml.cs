@@ -76,7 +76,13 @@ namespace FA.UIFrameShared
         private void MiscViewPanelContainerView_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             // Only a DataContext implementing INotifyContentVisibilityChanged is hooked; any other
-            // object is ignored.
+            // object is ignored. The view model that is replaced is unhooked.
+            INotifyContentVisibilityChanged oldViewModel = e.OldValue as INotifyContentVisibilityChanged;
+            if (oldViewModel != null)
+            {
+                oldViewModel.OnContentVisibilityChanged -= MiscViewPanelContainerView_OnContentVisibilityChanged;
+            }
+
             INotifyContentVisibilityChanged viewModel = DataContext as INotifyContentVisibilityChanged;
 
             if (viewModel != null)

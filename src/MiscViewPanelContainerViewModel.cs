@@ -255,7 +255,7 @@ namespace FA.UIFrameShared
         {
             get
             {
-                return this.mMiscViewPanels.Count;
+                return this.MiscViewPanels.Count;
             }
         }
 

@@ -92,8 +92,9 @@ namespace FA.UIFrameShared.CustomControls
                 }
 
                 // Worked example: panel 600 high, newly expanded one 200 high, two open in total,
-                // gives (600 - 200 - 90) / 2 = 155 for each other open expander.
-                double HM = ((this.ActualHeight - expanded.ActualHeight) - 90) / cont;
+                // gives (600 - 200 - 90) / 2 = 155 for each other open expander; a panel too low for
+                // that gives them no height rather than a negative one.
+                double HM = Math.Max(0, ((this.ActualHeight - expanded.ActualHeight) - 90) / cont);
                 if (expanded.IsExpanded)
                 {
                     // Resizing only happens when the expander's template has a part named

@@ -2,8 +2,8 @@
  * A tab item that carries a HasNotifications flag and a NotificationSeverity value for styles to
  * show, cleared when the tab's selection changes. The static constructor registers both properties
  * and a default style key. It also overrides IsSelected metadata with a change callback and a
- * coerce callback. The change callback resets both values, and the coerce callback filters
- * proposed IsSelected values.
+ * coerce callback. The change callback resets both values, and the coerce callback resets them
+ * for a selected tab whose IsSelected is set again, keeping the proposed value.
  */
 using System;
 using System.Windows;
@@ -65,15 +65,15 @@ namespace FA.UIFrameShared.CustomControls
         /// <returns>Object.</returns>
         private static object CoerceHasNotifications(DependencyObject d, object baseValue)
         {
-            // This callback coerces IsSelected, not HasNotifications: while the tab is currently
-            // selected, any proposed IsSelected value becomes false, and otherwise the proposed
-            // value passes through; for example, an unselected tab given true stays true.
+            // This callback coerces IsSelected, not HasNotifications: the proposed IsSelected value
+            // always passes through, and a tab that is already selected has its notifications cleared.
             NotifyingTabItem item = d as NotifyingTabItem;
 
             // Clear notifications upon selecting the tab
             if (item.IsSelected)
             {
-                return false;
+                item.HasNotifications = false;
+                item.NotificationSeverity = NotificationSeverity.NotSevere;
             }
 
             return baseValue;

@@ -101,6 +101,12 @@ namespace FA.UIFrameShared.Tests
         }
 
         [Fact]
+        public void SidePanelContainerWithoutPanelsCountsNoContent()
+        {
+            Assert.Equal(0, new MiscViewPanelContainerViewModel().ContentCount);
+        }
+
+        [Fact]
         public void ErrorLogIgnoresANullInfoAndFiltersAnEmptyLog()
         {
             var viewModel = new ErrorLogViewModel();
