@@ -267,7 +267,7 @@ namespace FA.UIFrameShared
 
             foreach (FAOperationStatusInfo info in this.SelectedErrors)
             {
-                builder.AppendFormat("{0}\t{1}\t{2}\t{3}\t{4}", info.Error.TimeStamp, info.Error.ErrorCode, info.Error.Reason, info.Error.Description, info.Error.StackTraceMessage);
+                builder.AppendFormat("{0}\t{1}\t{2}\t{3}\t{4}", info.Error?.TimeStamp, info.Error?.ErrorCode, info.Error?.Reason, info.Error?.Description, info.Error?.StackTraceMessage);
                 builder.AppendLine();
             }
 
@@ -279,7 +279,7 @@ namespace FA.UIFrameShared
         /// </summary>
         private void BackgroundExport()
         {
-            string fileName = DateTime.Now.ToString("yyyyMMdd_hhmmss") + ".FdtError";
+            string fileName = DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".FdtError";
 
             string outputPath = PathUtility.GetDtmWorksAppDataPath();
 
@@ -318,7 +318,7 @@ namespace FA.UIFrameShared
                         {
                             string fileData = string.Empty;
 
-                            fileData = string.Format("{0}\t{1}\t{2}\t{3}\t{4}", info.Error.TimeStamp, info.Error.ErrorCode, info.Error.Reason, info.Error.Description, info.Error.StackTraceMessage);
+                            fileData = string.Format("{0}\t{1}\t{2}\t{3}\t{4}", info.Error?.TimeStamp, info.Error?.ErrorCode, info.Error?.Reason, info.Error?.Description, info.Error?.StackTraceMessage);
 
                             if (!string.IsNullOrEmpty(fileData))
                             {
@@ -332,6 +332,7 @@ namespace FA.UIFrameShared
                 catch (Exception ex)
                 {
                     Logger.LogInternalMessage(InternalLogCategory.Trace, typeof(ErrorLogViewModel).FullName, $"BackgroundExport() - {ex.Message}", string.Empty);
+                    CustomMessageBox.Show((Window)null, ex.Message, "", MessageType.Error);
                 }
             }
         }

@@ -18,8 +18,8 @@ namespace FA.UIFrameShared
             this.Height = 420;
             this.SizeChanged += new SizeChangedEventHandler((sender, args) =>
                 {
-                    double width = this.Width - 50;
-                    double height = this.Height - 120;
+                    double width = Math.Max(0, this.Width - 50);
+                    double height = Math.Max(0, this.Height - 120);
                     this.tbErrors.Height = height;
                     this.tbErrors.Width = width;
                 });

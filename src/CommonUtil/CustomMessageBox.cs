@@ -7,7 +7,8 @@ namespace FA.CommonUtil.Controls
     /// </summary>
     public enum MessageType
     {
-        Information = MessageBoxImage.Information
+        Information = MessageBoxImage.Information,
+        Error = MessageBoxImage.Error
     }
 
     /// <summary>

@@ -47,6 +47,7 @@ namespace FA.UIFrameShared.EventViewer
             ScrollContentPresenter scrollContentPresenter = DataGridHelper.GetVisualChild<ScrollContentPresenter>(this);
             if (null != scrollContentPresenter)
             {
+                scrollContentPresenter.RequestBringIntoView -= new RequestBringIntoViewEventHandler(OnRequestBringIntoView);
                 scrollContentPresenter.RequestBringIntoView += new RequestBringIntoViewEventHandler(OnRequestBringIntoView);
             }
         }

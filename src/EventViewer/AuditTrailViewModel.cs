@@ -357,8 +357,8 @@ namespace FA.UIFrameShared.EventViewer
         private void BackgroundExport()
         {
             //create a date string for the file name
-            string fileNameDate = System.DateTime.Now.ToString("yyyyMMdd_hhmmss");
-            // The default name is a local-time stamp in the yyyyMMdd_hhmmss pattern followed by
+            string fileNameDate = System.DateTime.Now.ToString("yyyyMMdd_HHmmss");
+            // The default name is a local-time stamp in the yyyyMMdd_HHmmss pattern followed by
             // the .FdtAudit extension, offered to the user as a suggestion.
             string fileName = fileNameDate + ".FdtAudit";
 
@@ -421,9 +421,10 @@ namespace FA.UIFrameShared.EventViewer
                 }
                 catch (Exception ex)
                 {
-                    // Any failure while writing or showing the message is caught and only logged;
-                    // the user gets no message.
+                    // Any failure while writing or showing the message is caught, logged and shown
+                    // to the user.
                     Logger.LogInternalMessage(InternalLogCategory.Informational, "FA.UIFrameShared.EventViewer.AuditTrailViewModel", string.Format("BackgroundExport() - {0}", ex.Message), "");
+                    CustomMessageBox.Show(null, ex.Message, String.Empty, MessageType.Error);
                 }
             }
         }

@@ -66,7 +66,7 @@ namespace FA.UIFrameShared.EventViewer
                 {
                     // Scrolling the row and the requested column into view forces layout so the
                     // presenter exists for the second search.
-                    grid.ScrollIntoView(row, grid.Columns[column]);
+                    grid.ScrollIntoView(row.Item, grid.Columns[column]);
                     presenter = GetVisualChild<DataGridCellsPresenter>(row);
                 }
                 // ContainerFromIndex returns null for a column whose cell container has not been

@@ -55,6 +55,7 @@ namespace FA.UIFrameShared.EventViewer
             ScrollContentPresenter presenter = DataGridHelper.GetVisualChild<ScrollContentPresenter>(this);
             if (presenter != null)
             {
+                presenter.RequestBringIntoView -= OnRequestBringIntoView;
                 presenter.RequestBringIntoView += OnRequestBringIntoView;
             }
         }

@@ -157,7 +157,10 @@ namespace FA.UIFrameShared.EventViewer
             }
 
             if (!isShown)
+            {
                 traceWindow.Show();
+                isShown = true;
+            }
 
             traceWindow.AddError(trace);
             traceWindow.Activate();
@@ -234,7 +237,7 @@ namespace FA.UIFrameShared.EventViewer
         /// </summary>
         private void BackgroundExport()
         {
-            string fileName = DateTime.Now.ToString("yyyyMMdd_hhmmss") + ".FdtTrace";
+            string fileName = DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".FdtTrace";
             string traceAppDataPath = PathUtility.GetDtmWorksAppDataPath();
 
 
@@ -278,6 +281,7 @@ namespace FA.UIFrameShared.EventViewer
                 {
 
                     Logger.LogInternalMessage(InternalLogCategory.Informational, this.GetType().FullName, string.Format("BackgroundExport() - {0}", ex.Message), string.Empty);
+                    FA.CommonUtil.Controls.CustomMessageBox.Show(null, ex.Message, "", MessageType.Error);
                 }
             }
         }
