@@ -327,12 +327,12 @@ namespace FA.UIFrameShared
                         }
                     }
 
-                    CustomMessageBox.Show((Window)null, string.Format("{0} {1}", Resources.IDS_ERROR_LOCATION, name), "", MessageType.Information);
+                    CustomMessageBox.Show(null, string.Format("{0} {1}", Resources.IDS_ERROR_LOCATION, name), "", MessageType.Information);
                 }
                 catch (Exception ex)
                 {
                     Logger.LogInternalMessage(InternalLogCategory.Trace, typeof(ErrorLogViewModel).FullName, $"BackgroundExport() - {ex.Message}", string.Empty);
-                    CustomMessageBox.Show((Window)null, ex.Message, "", MessageType.Error);
+                    CustomMessageBox.Show(null, ex.Message, "", MessageType.Error);
                 }
             }
         }

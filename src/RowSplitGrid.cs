@@ -22,15 +22,15 @@ namespace FA.UIFrameShared
         private System.Windows.Controls.GridSplitter mSplitter;
 
         //Dependency properties
-        public static DependencyProperty MaxBottomHeightProperty = DependencyProperty.Register("MaxBottomHeight", typeof(double), typeof(RowSplitGrid), new PropertyMetadata((double)(-1.0), new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
-        public static DependencyProperty MinTopHeightProperty = DependencyProperty.Register("MinTopHeight", typeof(double), typeof(RowSplitGrid), new PropertyMetadata((double)(0.0), new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
-        public static DependencyProperty MinBottomHeightProperty = DependencyProperty.Register("MinBottomHeight", typeof(double), typeof(RowSplitGrid), new PropertyMetadata((double)(0.0), new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
+        public static DependencyProperty MaxBottomHeightProperty = DependencyProperty.Register("MaxBottomHeight", typeof(double), typeof(RowSplitGrid), new PropertyMetadata(-1.0, new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
+        public static DependencyProperty MinTopHeightProperty = DependencyProperty.Register("MinTopHeight", typeof(double), typeof(RowSplitGrid), new PropertyMetadata(0.0, new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
+        public static DependencyProperty MinBottomHeightProperty = DependencyProperty.Register("MinBottomHeight", typeof(double), typeof(RowSplitGrid), new PropertyMetadata(0.0, new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
         public static DependencyProperty TopHeightProperty = DependencyProperty.Register("TopHeight", typeof(GridLength), typeof(RowSplitGrid), new PropertyMetadata(new GridLength(1.0, GridUnitType.Auto), new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
         public static DependencyProperty BottomHeightProperty = DependencyProperty.Register("BottomHeight", typeof(GridLength), typeof(RowSplitGrid), new PropertyMetadata(new GridLength(1.0, GridUnitType.Auto), new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
         public static DependencyProperty TopContentProperty = DependencyProperty.Register("TopContent", typeof(SplitGridContentElement), typeof(RowSplitGrid), new PropertyMetadata(new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
         public static DependencyProperty BottomContentProperty = DependencyProperty.Register("BottomContent", typeof(SplitGridContentElement), typeof(RowSplitGrid), new PropertyMetadata(new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
         public static DependencyProperty SplitterVisibilityProperty = DependencyProperty.Register("SplitterVisibility", typeof(Visibility), typeof(RowSplitGrid), new PropertyMetadata(Visibility.Visible, new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
-        public static DependencyProperty SplitterThicknessProperty = DependencyProperty.Register("SplitterThickness", typeof(double), typeof(RowSplitGrid), new PropertyMetadata((double)3.0, new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
+        public static DependencyProperty SplitterThicknessProperty = DependencyProperty.Register("SplitterThickness", typeof(double), typeof(RowSplitGrid), new PropertyMetadata(3.0, new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
         public static DependencyProperty SplitterBackgroundProperty = DependencyProperty.Register("SplitterBackground", typeof(Brush), typeof(RowSplitGrid), new PropertyMetadata(new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
 
         public static DependencyProperty TopVerticalScrollProperty = DependencyProperty.Register("TopVerticalScroll", typeof(System.Windows.Controls.ScrollBarVisibility), typeof(RowSplitGrid), new PropertyMetadata(ScrollBarVisibility.Disabled, new PropertyChangedCallback(RowSplitGrid_PropertyChanged)));
