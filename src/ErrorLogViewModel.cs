@@ -316,9 +316,7 @@ namespace FA.UIFrameShared
                     {
                         foreach (FAOperationStatusInfo info in this.Errors)
                         {
-                            string fileData = string.Empty;
-
-                            fileData = string.Format("{0}\t{1}\t{2}\t{3}\t{4}", info.Error?.TimeStamp, info.Error?.ErrorCode, info.Error?.Reason, info.Error?.Description, info.Error?.StackTraceMessage);
+                            string fileData = string.Format("{0}\t{1}\t{2}\t{3}\t{4}", info.Error?.TimeStamp, info.Error?.ErrorCode, info.Error?.Reason, info.Error?.Description, info.Error?.StackTraceMessage);
 
                             if (!string.IsNullOrEmpty(fileData))
                             {

@@ -402,11 +402,9 @@ namespace FA.UIFrameShared.EventViewer
                     {
                         foreach (var auditTrailInfo in AuditTrailLoggerInfoCollection)
                         {
-                            string logMessage = string.Empty;
-
                             // Uses the same four tab-separated fields as the clipboard copy, so an
                             // exported line and a copied line look alike.
-                            logMessage = string.Format("{0}\t{1}\t{2}\t{3}", auditTrailInfo.AuditType, auditTrailInfo.TimeStamp, auditTrailInfo.DtmLabel, auditTrailInfo.Message);
+                            string logMessage = string.Format("{0}\t{1}\t{2}\t{3}", auditTrailInfo.AuditType, auditTrailInfo.TimeStamp, auditTrailInfo.DtmLabel, auditTrailInfo.Message);
 
                             if (!string.IsNullOrEmpty(logMessage))
                             {

@@ -71,8 +71,7 @@ namespace FA.UIFrameShared.EventViewer
                 }
                 // ContainerFromIndex returns null for a column whose cell container has not been
                 // generated, so callers can receive a null cell.
-                DataGridCell cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(column);
-                return cell;
+                return (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(column);
             }
             return null;
         }

@@ -43,7 +43,7 @@ namespace FA.UIFrameShared.EventViewer
             }
             catch (FAServerNotFoundException)
             {
-                Logging.Logger.LogInternalMessage(Logging.InternalLogCategory.Informational, string.Format("DTMWorks Server has been shutdown."), "EventViewer.EventViewerViewModel", "Subscribe()");
+                Logging.Logger.LogInternalMessage(Logging.InternalLogCategory.Informational, "DTMWorks Server has been shutdown.", "EventViewer.EventViewerViewModel", "Subscribe()");
             }
         }
 
@@ -66,7 +66,7 @@ namespace FA.UIFrameShared.EventViewer
             }
             catch (FAServerNotFoundException)
             {
-                Logging.Logger.LogInternalMessage(Logging.InternalLogCategory.Informational, string.Format("DTMWorks Server has been shutdown."), "EventViewer.EventViewerViewModel", "Unsubscribe()");
+                Logging.Logger.LogInternalMessage(Logging.InternalLogCategory.Informational, "DTMWorks Server has been shutdown.", "EventViewer.EventViewerViewModel", "Unsubscribe()");
             }
         }
 

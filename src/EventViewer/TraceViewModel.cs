@@ -187,8 +187,8 @@ namespace FA.UIFrameShared.EventViewer
                 }
             }
 
-            CanExport = TraceLoggerInfoCollection.Count > 0 ? true : false;
-            CanClear = TraceLoggerInfoCollection.Count > 0 ? true : false;
+            CanExport = TraceLoggerInfoCollection.Count > 0;
+            CanClear = TraceLoggerInfoCollection.Count > 0;
         }
 
         /// <summary>
@@ -265,8 +265,7 @@ namespace FA.UIFrameShared.EventViewer
                     {
                         foreach (TraceLoggerInfo trace in TraceLoggerInfoCollection)
                         {
-                            string formatedLine = string.Empty;
-                            formatedLine = string.Format("{0}\t{1}\t{2}\t{3}",
+                            string formatedLine = string.Format("{0}\t{1}\t{2}\t{3}",
                                 trace.EventType, trace.TimeStamp, trace.DtmLabel, trace.Message);
 
                             if (!string.IsNullOrEmpty(formatedLine))
