@@ -105,11 +105,11 @@ namespace FA.UIFrameShared
             miscContent.btnUnpinPanel.Click += new System.Windows.RoutedEventHandler(UnpinPanel_Click);
 
             // Connect up the notifications handlers
-            INotify notfiynContent = content.DataContext as INotify;
+            INotify notifyingContent = content.DataContext as INotify;
 
-            if (notfiynContent != null)
+            if (notifyingContent != null)
             {
-                notfiynContent.Notify += NotificationsHandler;
+                notifyingContent.Notify += NotificationsHandler;
             }
 
             Content = miscContent;

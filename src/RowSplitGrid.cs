@@ -221,9 +221,9 @@ namespace FA.UIFrameShared
         {
             if (this.mIsInitialized)
             {
-                UIElement uIElement = sender as UIElement;
+                UIElement uiElement = sender as UIElement;
 
-                if (uIElement == null)
+                if (uiElement == null)
                 {
                     if (parent == this.BottomContent)
                     {
@@ -232,11 +232,11 @@ namespace FA.UIFrameShared
                         this.SplitterVisibility = Visibility.Collapsed;
                     }
                 }
-                else if ((uIElement == this.BottomContent) || (parent == this.BottomContent))
+                else if ((uiElement == this.BottomContent) || (parent == this.BottomContent))
                 {
-                    if (uIElement.Visibility == Visibility.Collapsed)
+                    if (uiElement.Visibility == Visibility.Collapsed)
                     {
-                        this.SetTopContentOccupyMost(uIElement.Visibility);
+                        this.SetTopContentOccupyMost(uiElement.Visibility);
                         this.SplitterVisibility = Visibility.Collapsed;
                     }
                     else
@@ -244,7 +244,7 @@ namespace FA.UIFrameShared
                         this.SplitterVisibility = Visibility.Visible;
                         if (parent != null)
                         {
-                            this.SetTopContentOccupyMost(uIElement.Visibility);
+                            this.SetTopContentOccupyMost(uiElement.Visibility);
                         }
                         else
                         {
@@ -263,9 +263,9 @@ namespace FA.UIFrameShared
         {
             if (this.mIsInitialized)
             {
-                UIElement uIElement = sender as UIElement;
+                UIElement uiElement = sender as UIElement;
 
-                if (uIElement == null)
+                if (uiElement == null)
                 {
                     if (parent == this.TopContent)
                     {
@@ -273,9 +273,9 @@ namespace FA.UIFrameShared
                         this.SetBottomContentOccupyMost();
                     }
                 }
-                else if ((uIElement == this.TopContent) || (parent == this.TopContent))
+                else if ((uiElement == this.TopContent) || (parent == this.TopContent))
                 {
-                    if (uIElement.Visibility == Visibility.Collapsed)
+                    if (uiElement.Visibility == Visibility.Collapsed)
                     {
                         this.SetBottomContentOccupyMost();
                     }
@@ -283,7 +283,7 @@ namespace FA.UIFrameShared
                     {
                         if (parent != null)
                         {
-                            this.SetTopContentOccupyMost(uIElement.Visibility);
+                            this.SetTopContentOccupyMost(uiElement.Visibility);
                         }
                         else
                         {

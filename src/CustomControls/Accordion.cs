@@ -67,7 +67,7 @@ namespace FA.UIFrameShared.CustomControls
             Expander expander   = null;
             ContentPresenter cp = null;
             double headerHeight = 0;
-            int cont            = 0;
+            int expandedCount   = 0;
 
             if (expanded != null)
             {
@@ -88,13 +88,13 @@ namespace FA.UIFrameShared.CustomControls
                     // The count includes the newly expanded sender, because IsExpanded is already
                     // true when Expanded fires, so it is at least 1 for an open sender.
                     if (expander != null && expander.IsExpanded)
-                        cont++;    
+                        expandedCount++;    
                 }
 
                 // Worked example: panel 600 high, newly expanded one 200 high, two open in total,
                 // gives (600 - 200 - 90) / 2 = 155 for each other open expander; a panel too low for
                 // that gives them no height rather than a negative one.
-                double HM = Math.Max(0, ((this.ActualHeight - expanded.ActualHeight) - 90) / cont);
+                double otherExpanderHeight = Math.Max(0, ((this.ActualHeight - expanded.ActualHeight) - 90) / expandedCount);
                 if (expanded.IsExpanded)
                 {
                     // Resizing only happens when the expander's template has a part named
@@ -112,7 +112,7 @@ namespace FA.UIFrameShared.CustomControls
                                     // The sender keeps its own height and only the other open
                                     // expanders get a fixed Height; collapsing an expander is not
                                     // handled here, so heights set earlier stay in place.
-                                    expander.Height = HM;
+                                    expander.Height = otherExpanderHeight;
                                 }                                   
                             }                               
                         }
